@@ -55,6 +55,7 @@ namespace PACRunMode
             {
                 FileStream fs = new FileStream(strPath, System.IO.FileMode.OpenOrCreate);
                 StreamWriter writer = new StreamWriter(fs, System.Text.Encoding.Default);
+                writer.NewLine = "\r\n";
                 writer.BaseStream.Seek(0, SeekOrigin.Begin);
 
                 for (int i = 0; i < strContent.Length; i++)
