@@ -134,20 +134,20 @@ namespace PACRunMode
                 // Mode1 is reported only when all 13 Period keys equal the Mode1 values. Any other
                 // mix, including a partly edited file, reads as Default. TimeSlice is not checked
                 // because both profiles share it. GetINI saves its default, so a missing or empty
-                // key read before the first mismatch is written back as "None".
-                if ((ini2.GetINI("Period", "Math", "None", targetFN).CompareTo("800") == 0) &&
-                    (ini2.GetINI("Period", "Alarm", "None", targetFN).CompareTo("1000") == 0) &&
-                    (ini2.GetINI("Period", "Trend", "None", targetFN).CompareTo("1000") == 0) &&
-                    (ini2.GetINI("Period", "Sched", "None", targetFN).CompareTo("800") == 0) &&
-                    (ini2.GetINI("Period", "Recipe", "None", targetFN).CompareTo("2000") == 0) &&
-                    (ini2.GetINI("Period", "Report", "None", targetFN).CompareTo("2000") == 0) &&
-                    (ini2.GetINI("Period", "AppBuilder", "None", targetFN).CompareTo("100") == 0) &&
-                    (ini2.GetINI("Period", "Viewer", "None", targetFN).CompareTo("100") == 0) &&
-                    (ini2.GetINI("Period", "BlinkFast", "None", targetFN).CompareTo("500") == 0) &&
-                    (ini2.GetINI("Period", "BlinkSlow", "None", targetFN).CompareTo("1000") == 0) &&
-                    (ini2.GetINI("Period", "Driver", "None", targetFN).CompareTo("10") == 0) &&
-                    (ini2.GetINI("Period", "OPCClient", "None", targetFN).CompareTo("50") == 0) &&
-                    (ini2.GetINI("Period", "Script", "None", targetFN).CompareTo("800") == 0))
+                // key read before the first mismatch is written back with its Default value.
+                if ((ini2.GetINI("Period", "Math", "100", targetFN).CompareTo("800") == 0) &&
+                    (ini2.GetINI("Period", "Alarm", "200", targetFN).CompareTo("1000") == 0) &&
+                    (ini2.GetINI("Period", "Trend", "1000", targetFN).CompareTo("1000") == 0) &&
+                    (ini2.GetINI("Period", "Sched", "100", targetFN).CompareTo("800") == 0) &&
+                    (ini2.GetINI("Period", "Recipe", "2000", targetFN).CompareTo("2000") == 0) &&
+                    (ini2.GetINI("Period", "Report", "2000", targetFN).CompareTo("2000") == 0) &&
+                    (ini2.GetINI("Period", "AppBuilder", "50", targetFN).CompareTo("100") == 0) &&
+                    (ini2.GetINI("Period", "Viewer", "50", targetFN).CompareTo("100") == 0) &&
+                    (ini2.GetINI("Period", "BlinkFast", "200", targetFN).CompareTo("500") == 0) &&
+                    (ini2.GetINI("Period", "BlinkSlow", "600", targetFN).CompareTo("1000") == 0) &&
+                    (ini2.GetINI("Period", "Driver", "20", targetFN).CompareTo("10") == 0) &&
+                    (ini2.GetINI("Period", "OPCClient", "20", targetFN).CompareTo("50") == 0) &&
+                    (ini2.GetINI("Period", "Script", "100", targetFN).CompareTo("800") == 0))
                 {
                     ModeType = 1;                 
                 }

@@ -49,18 +49,19 @@ namespace PACRunMode
             }
 
             /// <summary>
-            /// Every line is written trimmed, so indentation from the original file is lost.
+            /// Every line is written trimmed, so indentation from the original file is lost, and
+            /// blank lines are skipped. The file is truncated first, so no old text remains.
             /// </summary>
             private void WriteArray(string strPath, string[] strContent)
             {
-                FileStream fs = new FileStream(strPath, System.IO.FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(strPath, System.IO.FileMode.Create);
                 StreamWriter writer = new StreamWriter(fs, System.Text.Encoding.Default);
                 writer.NewLine = "\r\n";
                 writer.BaseStream.Seek(0, SeekOrigin.Begin);
 
                 for (int i = 0; i < strContent.Length; i++)
                 {
-                    if (strContent[i].Trim() != "\r\n")
+                    if (strContent[i].Trim() != "")
                     {
                         writer.WriteLine(strContent[i].Trim());
                     }
@@ -128,7 +129,7 @@ namespace PACRunMode
                 }
 
                 // start is the first line after the section header. A key not found in the section
-                // is inserted right after that line.
+                // is inserted right after the header.
                 i++;
                 int start = i;
 
@@ -186,7 +187,7 @@ namespace PACRunMode
 
                 // The embedded CRLF survives WriteArray's Trim, which only strips the ends, so the
                 // key is written as its own line.
-                lines[start] = lines[start] + "\r\n" + KeyName + "=" + Default;
+                lines[start - 1] = lines[start - 1] + "\r\n" + KeyName + "=" + Default;
                 WriteArray(FileName, lines);
                 return Default;
             }

@@ -109,6 +109,14 @@ namespace PACRunMode.Tests
             {
                 Assert.Equal(0, Field<int>(form, "ModeType"));
             }
+
+            // An empty key is saved with its Default value.
+            File.WriteAllText(Disk2, Stub.Replace("Math=100", "Math="));
+            using (Form1 form = Start())
+            {
+                Assert.Equal(0, Field<int>(form, "ModeType"));
+                Assert.Equal(Stub, File.ReadAllText(Disk2));
+            }
         }
 
         [Fact]
@@ -124,8 +132,7 @@ namespace PACRunMode.Tests
 
                 Field<RadioButton>(form, "opt_Default").Checked = true;
                 Field<Button>(form, "btn_Set").PerformClick();
-                // Each rewrite also adds a blank line at the end (the empty piece after the last CRLF).
-                Assert.Equal(Stub.TrimEnd(), File.ReadAllText(Disk2).TrimEnd());
+                Assert.Equal(Stub, File.ReadAllText(Disk2));
             }
         }
     }

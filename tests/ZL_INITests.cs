@@ -30,7 +30,7 @@ namespace PACRunMode.Tests
             File.WriteAllText(file, "[S]\r\n;K=1\r\nK=a=b\r\nE=\r\n");
             Assert.Equal("d", ini.GetINI("S", "E", "d", file));
             Assert.Equal("d", ini.GetINI("S", "K", "d", file));
-            Assert.Equal("[S]\r\n;K=1\r\nK=d\r\nK=a=b\r\nE=d", File.ReadAllText(file).TrimEnd());
+            Assert.Equal("[S]\r\nK=d\r\n;K=1\r\nK=a=b\r\nE=d\r\n", File.ReadAllText(file));
         }
     }
 }
