@@ -31,9 +31,7 @@ namespace PACRunMode
 
             private string[] Split(string input, string pattern)
             {
-                string[] a = System.Text.RegularExpressions.Regex.Split(input, pattern);
-
-                return a;
+                return System.Text.RegularExpressions.Regex.Split(input, pattern);
             }
 
             private void AppendToFile(string strPath, string strContent)
